@@ -1,0 +1,28 @@
+using UnityEngine;
+using Kogarasi.WebView;
+
+internal class WebViewCallbackTest : Kogarasi.WebView.IWebViewCallback
+{
+	public void onLoadStart(string url)
+	{
+		string[] urlSplit = url.Split ('=');
+		// Only the text after the first '=' is used, and only when it is longer than 8 characters;
+		// that text becomes the store page id.
+		if (urlSplit.Length > 1 && urlSplit[1].Length > 8) {
+			string myLink="market://details?id="+urlSplit[1];
+			Application.OpenURL(myLink);
+		}
+		
+	}
+
+
+	public void onLoadFinish(string url)
+	{
+		
+	}
+
+	public void onLoadFail(string url)
+	{
+	}
+
+}
