@@ -54,7 +54,6 @@ public class Store : MonoBehaviour
     private void Start()
     {
         AdMobAndroid.hideBanner(true);
-        this.checkLocks();
         string base64EncodedPublicKey = "YOUR_GOOGLE_PLAY_LICENSE_KEY";
         GoogleIAB.init(base64EncodedPublicKey);
         GoogleIABManager.purchaseSucceededEvent += this.purchaseSucceededEvent;
@@ -90,6 +89,7 @@ public class Store : MonoBehaviour
         this.soundBtn.pixelInset = new Rect(0f, 0f, (float)(Screen.width / 10), (float)(Screen.width / 10));
         this.boardBg = GameObject.Find("BoardBg").guiTexture;
         this.boardBg.pixelInset = new Rect(0f, 0f, (float)(Screen.width / 2), (float)(Screen.width / 3));
+        this.checkLocks();
         iTween.FadeTo(this.storeBg.gameObject, iTween.Hash(new object[]
         {
             "alpha",
