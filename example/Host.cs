@@ -48,7 +48,7 @@ public class Host
 				case "wait": Wait(Number(w[1])); break;
 				case "open": Open(w[1]); break;
 				case "show": Show(); break;
-				case "load": Application.LoadLevel(w[1]); Frame(new Touch[0], null, null); break;
+				case "load": Engine.LoadLevel(w[1]); Frame(new Touch[0], null, null); break;
 				default: Console.WriteLine("unknown command " + w[0] + " (tap NAME, drag DX DY, press BUTTON, key escape, wait SECONDS, open URL, show, load SCENE)"); break;
 			}
 		}
@@ -129,7 +129,7 @@ public class Host
 		}
 		foreach (string label in GUI.labels) Console.WriteLine("label " + label);
 		foreach (WebViewBase view in WebViews())
-			if (view.visible) Console.WriteLine("web view " + view.name + " showing " + view.url);
+			if (view.visible) Console.WriteLine("web view " + view.GetType().Name + " showing " + view.url);
 	}
 
 	static GameObject Tex(string name, float x, float y, float width, float height, GameObject parent = null)

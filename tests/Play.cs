@@ -9,11 +9,13 @@ using Xunit;
 public abstract class Play
 {
 	readonly StringWriter output = new StringWriter();
+	int read;
 	protected Host host;
 
 	protected Play()
 	{
 		Console.SetOut(output);
+		Screen.width = 1280;
 		gameConfigs.resetAll();
 		gameConfigs.adshowenAt = -60f;
 		gameConfigs.adMobsCount = 0;
@@ -29,17 +31,25 @@ public abstract class Play
 		host = new Host();
 	}
 
-	// Runs the commands and returns what the game printed meanwhile.
+	// Runs the commands and returns what was printed since the last call.
 	protected string Run(params string[] commands)
 	{
-		int from = output.ToString().Length;
 		foreach (string c in commands)
 			host.Command(c);
-		return output.ToString().Substring(from);
+		string all = output.ToString();
+		string printed = all.Substring(read);
+		read = all.Length;
+		return printed;
 	}
 
-	protected static Rect RectOf(string name)
+	protected static int Count(string printed, string part)
 	{
-		return GameObject.Find(name).guiTexture.GetScreenRect();
+		return printed.Split(part).Length - 1;
+	}
+
+	protected static void AssertRect(string name, float x, float y, float width, float height)
+	{
+		Rect r = GameObject.Find(name).guiTexture.GetScreenRect();
+		Assert.Equal(new[] { x, y, width, height }, new[] { r.x, r.y, r.width, r.height }, (a, b) => Math.Abs(a - b) < 0.01f);
 	}
 }
