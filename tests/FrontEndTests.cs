@@ -98,7 +98,7 @@ public class FrontEndTests : Play
 	}
 
 	[Fact]
-	public void ChartboostRunsOnlyPastTheSecondVisitAndNoAdOnceNoAdsIsOwned()
+	public void ChartboostRunsOnlyOnceThreeVisitsWereShownAndNoAdOnceNoAdsIsOwned()
 	{
 		Run("wait 0.1");
 		Assert.DoesNotContain("Chartboost showInterstitial", Run("load MenuPage", "load MenuPage"));
