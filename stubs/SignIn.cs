@@ -7,10 +7,7 @@ using UnityEngine;
 
 namespace Prime31
 {
-    public class P31Error
-    {
-        public string message;
-    }
+    public class P31Error { }
 
     public static class Utils
     {

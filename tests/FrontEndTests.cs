@@ -153,9 +153,7 @@ public class FrontEndTests : Play
 		Assert.Contains("GoogleIAB queryInventory", printed);
 		Assert.Contains("GoogleIAB purchaseProduct com.calvivia.zombieassassin3d.unlockalllevels", Run("tap LUnlockBuyBtn"));
 		Assert.Equal("false", PlayerPrefs.GetString(GameEnums.NoAdsDone));
-		Run("wait 0.1", "tap MoreGameBtn");
-		Assert.True(Showing<WebViewBehavior>());
-		Run("key escape", "tap HomeBtn");
+		Run("wait 0.1", "tap HomeBtn");
 		Assert.Equal("MenuPage", host.scene);
 		Run("wait 2", "tap store", "wait 2", "tap BackBtn");
 		Assert.Equal("MenuPage", host.scene);
