@@ -132,13 +132,10 @@ public class FPSInputController : MonoBehaviour {
 
         if(!Gamepause)
         {
-            foreach (Touch i in Input.touches)
-            {
-
                 for (int w = 0; w < Input.touchCount; w++)
                 {
 
-                    if (i.phase == TouchPhase.Began && !WebViewTest.ismoreGamesShowing)
+                    if (Input.GetTouch(w).phase == TouchPhase.Began && !WebViewTest.ismoreGamesShowing)
                     {
                         Rect playerRect = shootingBtn.GetScreenRect();
                         if (playerRect.Contains(Input.GetTouch(w).position))
@@ -181,8 +178,6 @@ public class FPSInputController : MonoBehaviour {
 
 
                 }//for loop
-
-            }
 
             //--------------Touch Check-------------
             Vector2 aimAxes = touchMove.OnDragDirection(true);

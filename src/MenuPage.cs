@@ -178,10 +178,9 @@ public class MenuPage : MonoBehaviour
 	{
 
 
-		// GetMouseButton stays true every frame while the button is held, so a held tap can
-		// trigger the same action again on later frames until a scene load takes over. Taps are
-		// ignored while the more-games web view is showing.
-		if (Input.GetMouseButton(0) && !WebViewTest.ismoreGamesShowing) 
+		// GetMouseButtonDown is true only on the frame the press begins, so a held tap runs its
+		// action once. Taps are ignored while the more-games web view is showing.
+		if (Input.GetMouseButtonDown(0) && !WebViewTest.ismoreGamesShowing) 
 		{
 			MovingControls(Input.mousePosition);
 		}

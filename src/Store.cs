@@ -259,7 +259,7 @@ public class Store : MonoBehaviour
     
     private void Update()
     {
-        if (Input.GetMouseButton(0) && !WebViewTest.ismoreGamesShowing)
+        if (Input.GetMouseButtonDown(0) && !WebViewTest.ismoreGamesShowing)
         {
             this.MovementControl(Input.mousePosition);
         }

@@ -58,6 +58,8 @@ public class FrontEndTests : Play
 		string printed = Run("tap Achivements", "tap LBoard");
 		Assert.Contains("PlayGameServices showAchievements", printed);
 		Assert.Contains("PlayGameServices showLeaderboard " + GSConfig.LB_1 + " AllTime", printed);
+		Hold("Achivements", 5);
+		Assert.Equal(1, Count(Run(), "PlayGameServices showAchievements"));
 	}
 
 	[Fact]
@@ -151,6 +153,8 @@ public class FrontEndTests : Play
 		string printed = Run("tap NoAdsBuyBtn", "wait 0.1");
 		Assert.Contains("GoogleIAB purchaseProduct com.calvivia.zombieassassin3d.noads", printed);
 		Assert.Contains("GoogleIAB queryInventory", printed);
+		Hold("NoAdsBuyBtn", 10);
+		Assert.Equal(1, Count(Run(), "GoogleIAB purchaseProduct"));
 		Assert.Contains("GoogleIAB purchaseProduct com.calvivia.zombieassassin3d.unlockalllevels", Run("tap LUnlockBuyBtn"));
 		Assert.Equal("false", PlayerPrefs.GetString(GameEnums.NoAdsDone));
 		Run("wait 0.1", "tap HomeBtn");

@@ -59,6 +59,10 @@ public class GameTests : Play
 		Assert.Equal(3, Status.zombieCount);
 		Assert.Contains("field of view 20", Run("tap ZommingBtn"));
 		Assert.Contains("field of view 60", Run("tap ZommingBtn"));
+		Fingers(("ShootingBtn", TouchPhase.Stationary), ("ZommingBtn", TouchPhase.Began));
+		string printed = Run();
+		Assert.Contains("field of view 20", printed);
+		Assert.DoesNotContain("bullets", printed);
 		Run("tap GunChangeBtn");
 		Assert.False(GameObject.Find("Rifle"));
 		Assert.True(GameObject.Find("Shotgun"));
