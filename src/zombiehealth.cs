@@ -1,6 +1,8 @@
 public class zombiehealth : UnityEngine.MonoBehaviour {
     private float times;
 
+    private int hitSecond;
+
     private void Start() {
     }
 
@@ -9,9 +11,9 @@ public class zombiehealth : UnityEngine.MonoBehaviour {
     }
 
     private void OnTriggerStay(UnityEngine.Collider col) {
-        // Damage applies only when fixedTime lands on a whole second, so at most once per second
-        // of contact.
-        if (col.gameObject.tag == "Enemy" && times % 1f == 0f) {
+        // Damage applies once in each whole second of fixedTime that the contact reaches.
+        if (col.gameObject.tag == "Enemy" && (int)times > hitSecond) {
+            hitSecond = (int)times;
             DummyTarget.health--;
         }
     }
