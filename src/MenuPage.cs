@@ -144,11 +144,11 @@ public class MenuPage : MonoBehaviour
 
         // The target x and y come from the positions declared in the fields; their z parts are
         // never used by these moves.
-        iTween.MoveTo(achivements.gameObject, iTween.Hash("x", _achivementspos.x, "y", _achivementspos.y, "time", 0.4, "delay", 0.8, "esetype", "easeOutQuint"));
+        iTween.MoveTo(achivements.gameObject, iTween.Hash("x", _achivementspos.x, "y", _achivementspos.y, "time", 0.4, "delay", 0.8, "easetype", "easeOutQuint"));
 
-        iTween.MoveTo(fbBtn.gameObject, iTween.Hash("x", _fbPos.x, "y", _fbPos.y, "time", 0.4, "delay", 0.9, "esetype", "easeOutQuint"));
+        iTween.MoveTo(fbBtn.gameObject, iTween.Hash("x", _fbPos.x, "y", _fbPos.y, "time", 0.4, "delay", 0.9, "easetype", "easeOutQuint"));
 
-        iTween.MoveTo(lBoard.gameObject, iTween.Hash("x", _lBoardpos.x, "y", _lBoardpos.y, "time", 0.4, "delay", 1, "esetype", "easeOutQuint"));
+        iTween.MoveTo(lBoard.gameObject, iTween.Hash("x", _lBoardpos.x, "y", _lBoardpos.y, "time", 0.4, "delay", 1, "easetype", "easeOutQuint"));
 
         // Only x is given, so the right-hand buttons slide in horizontally and keep the y they
         // were placed at.

@@ -148,7 +148,7 @@ public class Store : MonoBehaviour
             0.4,
             "delay",
             0.8,
-            "esetype",
+            "easetype",
             "easeOutQuint"
         }));
         iTween.MoveTo(this.lUnlockBtn.gameObject, iTween.Hash(new object[]
@@ -161,7 +161,7 @@ public class Store : MonoBehaviour
             0.4,
             "delay",
             0.8,
-            "esetype",
+            "easetype",
             "easeOutQuint"
         }));
         iTween.MoveTo(this.NAdsBuyBtn.gameObject, iTween.Hash(new object[]
@@ -174,7 +174,7 @@ public class Store : MonoBehaviour
             0.4,
             "delay",
             0.8,
-            "esetype",
+            "easetype",
             "easeOutQuint"
         }));
         iTween.MoveTo(this.lUnlockBuyBtn.gameObject, iTween.Hash(new object[]
@@ -187,7 +187,7 @@ public class Store : MonoBehaviour
             0.4,
             "delay",
             0.8,
-            "esetype",
+            "easetype",
             "easeOutQuint"
         }));
         iTween.MoveTo(this.title.gameObject, iTween.Hash(new object[]
@@ -200,7 +200,7 @@ public class Store : MonoBehaviour
             0.4,
             "delay",
             0.5,
-            "esetype",
+            "easetype",
             "easeOutQuint"
         }));
         iTween.MoveTo(this.homeBtn.gameObject, iTween.Hash(new object[]
@@ -213,7 +213,7 @@ public class Store : MonoBehaviour
             0.4,
             "delay",
             1,
-            "esetype",
+            "easetype",
             "easeOutQuint"
         }));
         iTween.MoveTo(this.moregameBtn.gameObject, iTween.Hash(new object[]
@@ -226,7 +226,7 @@ public class Store : MonoBehaviour
             0.4,
             "delay",
             1.1,
-            "esetype",
+            "easetype",
             "easeOutQuint"
         }));
         iTween.MoveTo(this.soundBtn.gameObject, iTween.Hash(new object[]
@@ -239,7 +239,7 @@ public class Store : MonoBehaviour
             0.4,
             "delay",
             0.9,
-            "esetype",
+            "easetype",
             "easeOutQuint"
         }));
         iTween.MoveTo(this.backBtn.gameObject, iTween.Hash(new object[]
@@ -252,7 +252,7 @@ public class Store : MonoBehaviour
             0.4,
             "delay",
             1.2,
-            "esetype",
+            "easetype",
             "easeOutQuint"
         }));
     }
