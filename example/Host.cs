@@ -60,7 +60,8 @@ public class Host
 
 	static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
-	void Frame(Touch[] touches, string button, KeyCode? key)
+	// One frame with the input given, which is let go after it.
+	public void Frame(Touch[] touches, string button, KeyCode? key)
 	{
 		Input.Set(touches, button, key);
 		Engine.Frame(FrameTime);

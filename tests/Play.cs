@@ -45,13 +45,11 @@ public abstract class Play
 	// One frame with a finger on the middle of each named object, in the phase given with it.
 	protected void Fingers(params (string name, TouchPhase phase)[] fingers)
 	{
-		Input.Set(Array.ConvertAll(fingers, f =>
+		host.Frame(Array.ConvertAll(fingers, f =>
 		{
 			Rect r = GameObject.Find(f.name).guiTexture.GetScreenRect();
 			return new Touch { position = new Vector2(r.x + r.width / 2f, r.y + r.height / 2f), phase = f.phase };
 		}), null, null);
-		Engine.Frame(1f / 60f);
-		Input.Set(new Touch[0], null, null);
 	}
 
 	// A finger that comes down on the named object and stays there for the frames given.
