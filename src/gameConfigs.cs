@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class gameConfigs : MonoBehaviour
 {
-    public static float adshowenAt = -60f;
+    public static float adShownAt = -60f;
     
     public static bool isLoggedinOnFacebook;
     
@@ -15,19 +15,19 @@ public class gameConfigs : MonoBehaviour
     
     private static AndroidJavaObject pushwoosh;
     
-    public static bool rateClcikedOnce;
+    public static bool rateClickedOnce;
     
     public static bool promoteClickOnce;
     
-    private static bool mgClcikedOnce;
+    private static bool mgClickedOnce;
     
-    private static bool FbClcikedOnce;
+    private static bool FbClickedOnce;
     
-    private static bool buyProClcikedOnce;
+    private static bool buyProClickedOnce;
     
-    private static bool gamePromoClcikedOnce;
+    private static bool gamePromoClickedOnce;
     
-    private static bool gamePromoClcikedOnce2;
+    private static bool gamePromoClickedOnce2;
     
     public static string APP_ID = "com.calvivia.zombieassassin3d";
     
@@ -108,19 +108,19 @@ public class gameConfigs : MonoBehaviour
     
     public static void resetAll()
     {
-        gameConfigs.rateClcikedOnce = false;
-        gameConfigs.mgClcikedOnce = false;
-        gameConfigs.FbClcikedOnce = false;
-        gameConfigs.buyProClcikedOnce = false;
-        gameConfigs.gamePromoClcikedOnce = false;
-        gameConfigs.gamePromoClcikedOnce2 = false;
+        gameConfigs.rateClickedOnce = false;
+        gameConfigs.mgClickedOnce = false;
+        gameConfigs.FbClickedOnce = false;
+        gameConfigs.buyProClickedOnce = false;
+        gameConfigs.gamePromoClickedOnce = false;
+        gameConfigs.gamePromoClickedOnce2 = false;
     }
     
     public static void postOnFacebook()
     {
-        if (!gameConfigs.FbClcikedOnce)
+        if (!gameConfigs.FbClickedOnce)
         {
-            gameConfigs.FbClcikedOnce = true;
+            gameConfigs.FbClickedOnce = true;
             gameConfigs.facebookfunctionforpost();
         }
     }
@@ -197,7 +197,7 @@ public class gameConfigs : MonoBehaviour
     
     public static void moreGames()
     {
-        if (!gameConfigs.mgClcikedOnce)
+        if (!gameConfigs.mgClickedOnce)
         {
             WebViewTest.mee.myStart();
         }
@@ -205,19 +205,19 @@ public class gameConfigs : MonoBehaviour
     
     public static void rateUs()
     {
-        if (!gameConfigs.rateClcikedOnce)
+        if (!gameConfigs.rateClickedOnce)
         {
             Application.OpenURL("market://details?id=com.calvivia.zombieassassin3d");
-            gameConfigs.rateClcikedOnce = true;
+            gameConfigs.rateClickedOnce = true;
         }
     }
     
     public static void buyPro()
     {
-        if (!gameConfigs.buyProClcikedOnce)
+        if (!gameConfigs.buyProClickedOnce)
         {
             Application.OpenURL("market://details?id=com.calvivia.zombieassassin3d");
-            gameConfigs.buyProClcikedOnce = true;
+            gameConfigs.buyProClickedOnce = true;
         }
     }
     
@@ -242,9 +242,9 @@ public class gameConfigs : MonoBehaviour
         Debug.Log("interstitialDismissingScreenEvent");
     }
     
-    private void showAbMobAd()
+    private void showAdMobAd()
     {
-        if (Time.time > gameConfigs.adshowenAt + LoadXML.AdmobTimer && PlayerPrefs.GetString(GameEnums.NoAdsDone) != "true")
+        if (Time.time > gameConfigs.adShownAt + LoadXML.AdmobTimer && PlayerPrefs.GetString(GameEnums.NoAdsDone) != "true")
         {
             if (gameConfigs.adMobsCount > LoadXML.AdmobMaxReq)
             {
@@ -252,7 +252,7 @@ public class gameConfigs : MonoBehaviour
             }
             else
             {
-                gameConfigs.adshowenAt = Time.time;
+                gameConfigs.adShownAt = Time.time;
                 AdMobAndroid.displayInterstital();
             }
             gameConfigs.adMobsCount++;
@@ -367,7 +367,7 @@ public class gameConfigs : MonoBehaviour
             Debug.Log("unity Run Action****************" + this.actionn);
             if (this.actionn == LoadXML.ACTION_Admob)
             {
-                this.showAbMobAd();
+                this.showAdMobAd();
             }
             else if (this.actionn == LoadXML.ACTION_Chart)
             {

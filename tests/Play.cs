@@ -17,7 +17,7 @@ public abstract class Play
 		Console.SetOut(output);
 		Screen.width = 1280;
 		gameConfigs.resetAll();
-		gameConfigs.adshowenAt = -60f;
+		gameConfigs.adShownAt = -60f;
 		gameConfigs.adMobsCount = 0;
 		gameConfigs.promoteClickOnce = false;
 		gameConfigs.backClicked = false;
