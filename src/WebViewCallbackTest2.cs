@@ -21,7 +21,7 @@ internal class WebViewCallbackTest2 : Kogarasi.WebView.IWebViewCallback
 				Application.OpenURL(LoadXML.exitGame);
 			}
 
-			WebViewTest.mee.quietme();
+			WebViewTest.mee.quitGame();
 				
 		} else if(buttonClick=="no"){
 

@@ -39,7 +39,7 @@ public class WebViewTest : MonoBehaviour {
 		}
 	}
 
-	public void myStart(){
+	public void showMoreGames(){
 
 		if (webview != null) {
 			webview.SetVisibility(true);
@@ -50,14 +50,14 @@ public class WebViewTest : MonoBehaviour {
 
 	}
 
-	public void hidWebView(){
+	public void hideWebView(){
 		ismoreGamesShowing = false;
 		webview.SetVisibility (false);
 		webview2.SetVisibility(false); 
 		ismoreGamesShowing = false;
 
 	}
-	public void myStart2(){
+	public void showExitPage(){
 		if (webview2 != null) {
 				webview2.SetVisibility(true); 
 
@@ -67,7 +67,7 @@ public class WebViewTest : MonoBehaviour {
 		}
 	}
 
-	public void quietme(){
+	public void quitGame(){
 		Application.Quit ();
 
 	}

@@ -199,7 +199,7 @@ public class gameConfigs : MonoBehaviour
     {
         if (!gameConfigs.mgClickedOnce)
         {
-            WebViewTest.mee.myStart();
+            WebViewTest.mee.showMoreGames();
         }
     }
     
@@ -268,12 +268,12 @@ public class gameConfigs : MonoBehaviour
             gameConfigs.backClicked = true;
             if (WebViewTest.ismoreGamesShowing)
             {
-                Debug.Log("unity Hidinggg clicked hidWebView");
-                WebViewTest.mee.hidWebView();
+                Debug.Log("unity Hidinggg clicked hideWebView");
+                WebViewTest.mee.hideWebView();
             }
             else
             {
-                WebViewTest.mee.myStart2();
+                WebViewTest.mee.showExitPage();
             }
         }
     }
