@@ -18,10 +18,10 @@ public class FPSInputController : MonoBehaviour {
     public int score;
 
     GUITexture shootingBtn;
-    GUITexture zommingBtn;
+    GUITexture zoomingBtn;
     GUITexture pausePageBtn;
     GUITexture bulletReloadBtn;
-    GUITexture gunReloadBtn;
+    GUITexture gunChangeBtn;
 
     public GUITexture healthBar;
     GUITexture healthSymbol;
@@ -81,8 +81,8 @@ public class FPSInputController : MonoBehaviour {
         shootingBtn = GameObject.Find("ShootingBtn").guiTexture;
         shootingBtn.pixelInset = new Rect(0.0f, 0.0f, Screen.width / 12, Screen.width / 12);
 
-        zommingBtn = GameObject.Find("ZommingBtn").guiTexture;
-        zommingBtn.pixelInset = new Rect(0.0f, 0.0f, Screen.width / 12, Screen.width / 12);
+        zoomingBtn = GameObject.Find("ZommingBtn").guiTexture;
+        zoomingBtn.pixelInset = new Rect(0.0f, 0.0f, Screen.width / 12, Screen.width / 12);
 
         pausePageBtn = GameObject.Find("PausePageBtn").guiTexture;
         pausePageBtn.pixelInset = new Rect(0.0f, 0.0f, Screen.width / 15, Screen.width / 15);
@@ -90,8 +90,8 @@ public class FPSInputController : MonoBehaviour {
         bulletReloadBtn = GameObject.Find("BulletReloadBtn").guiTexture;
         bulletReloadBtn.pixelInset = new Rect(0.0f, 0.0f, Screen.width / 17, Screen.width / 17);
 
-        gunReloadBtn = GameObject.Find("GunChangeBtn").guiTexture;
-        gunReloadBtn.pixelInset = new Rect(0.0f, 0.0f, Screen.width / 15, Screen.width / 15);
+        gunChangeBtn = GameObject.Find("GunChangeBtn").guiTexture;
+        gunChangeBtn.pixelInset = new Rect(0.0f, 0.0f, Screen.width / 15, Screen.width / 15);
         //---------------------Click buttons end---------------------------------
 
         healthBar = GameObject.Find("HealthBar").guiTexture;
@@ -137,16 +137,14 @@ public class FPSInputController : MonoBehaviour {
 
                     if (Input.GetTouch(w).phase == TouchPhase.Began && !WebViewTest.ismoreGamesShowing)
                     {
-                        Rect playerRect = shootingBtn.GetScreenRect();
-                        if (playerRect.Contains(Input.GetTouch(w).position))
+                        if (shootingBtn.GetScreenRect().Contains(Input.GetTouch(w).position))
                         {
 
                             gunHanddle.Shoot();
 
                         }
 
-                        Rect zommingBTnRect = zommingBtn.GetScreenRect();
-                        if (zommingBTnRect.Contains(Input.GetTouch(w).position))
+                        if (zoomingBtn.GetScreenRect().Contains(Input.GetTouch(w).position))
                         {
 
                             gunHanddle.Zoom();
@@ -154,8 +152,7 @@ public class FPSInputController : MonoBehaviour {
 
                         }
 
-                        Rect bulleBTnRect = bulletReloadBtn.GetScreenRect();
-                        if (bulleBTnRect.Contains(Input.GetTouch(w).position))
+                        if (bulletReloadBtn.GetScreenRect().Contains(Input.GetTouch(w).position))
                         {
 
                             gunHanddle.Reload();
@@ -163,8 +160,7 @@ public class FPSInputController : MonoBehaviour {
 
                         }
 
-                        Rect gunBTnRect = gunReloadBtn.GetScreenRect();
-                        if (gunBTnRect.Contains(Input.GetTouch(w).position))
+                        if (gunChangeBtn.GetScreenRect().Contains(Input.GetTouch(w).position))
                         {
 
                             gunHanddle.SwitchGun();
