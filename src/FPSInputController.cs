@@ -68,7 +68,7 @@ public class FPSInputController : MonoBehaviour {
         pSoundBtn = GameObject.Find("PSoundBtn").guiTexture;
         pSoundBtn.pixelInset = new Rect(0f, 0f, Screen.width / 8.5f, Screen.width / 9.2f);
         pRestBtn = GameObject.Find("PRestBtn").guiTexture;
-        // Screen.width / 8 is integer division and truncates, so 1000/12 gives 83.
+        // Screen.width / 8 is integer division and truncates, so 1004 / 8 gives 125.
         pRestBtn.pixelInset = new Rect(0f, 0f, Screen.width / 8, Screen.width / 10);
         pCloseBtn = GameObject.Find("PCloseBtn").guiTexture;
         pCloseBtn.pixelInset = new Rect(0.0f, 0.0f, Screen.width / 8, Screen.width / 8);
