@@ -68,27 +68,27 @@ public class Store : MonoBehaviour
         };
         GoogleIAB.queryInventory(skus);
         this.storeBg = GameObject.Find("StoreBg").guiTexture;
-        this.storeBg.pixelInset = new Rect(0f, 0f, (float)Screen.width, (float)Screen.height);
+        this.storeBg.pixelInset = new Rect(0f, 0f, Screen.width, Screen.height);
         this.title = GameObject.Find("Title").guiTexture;
-        this.title.pixelInset = new Rect(0f, 0f, (float)Screen.width / 3.5f, (float)(Screen.width / 9));
+        this.title.pixelInset = new Rect(0f, 0f, Screen.width / 3.5f, Screen.width / 9);
         this.backBtn = GameObject.Find("BackBtn").guiTexture;
-        this.backBtn.pixelInset = new Rect(0f, 0f, (float)(Screen.width / 6), (float)(Screen.width / 11));
+        this.backBtn.pixelInset = new Rect(0f, 0f, Screen.width / 6, Screen.width / 11);
         this.homeBtn = GameObject.Find("HomeBtn").guiTexture;
-        this.homeBtn.pixelInset = new Rect(0f, 0f, (float)Screen.width / 9.5f, (float)(Screen.width / 10));
+        this.homeBtn.pixelInset = new Rect(0f, 0f, Screen.width / 9.5f, Screen.width / 10);
         this.lUnlockBtn = GameObject.Find("LUnlockBtn").guiTexture;
-        this.lUnlockBtn.pixelInset = new Rect(0f, 0f, (float)Screen.width / 4.5f, (float)Screen.width / 3.2f);
+        this.lUnlockBtn.pixelInset = new Rect(0f, 0f, Screen.width / 4.5f, Screen.width / 3.2f);
         this.lUnlockBuyBtn = GameObject.Find("LUnlockBuyBtn").guiTexture;
-        this.lUnlockBuyBtn.pixelInset = new Rect(0f, 0f, (float)(Screen.width / 6), (float)(Screen.width / 14));
+        this.lUnlockBuyBtn.pixelInset = new Rect(0f, 0f, Screen.width / 6, Screen.width / 14);
         this.moregameBtn = GameObject.Find("MoreGameBtn").guiTexture;
-        this.moregameBtn.pixelInset = new Rect(0f, 0f, (float)(Screen.width / 10), (float)(Screen.width / 10));
+        this.moregameBtn.pixelInset = new Rect(0f, 0f, Screen.width / 10, Screen.width / 10);
         this.NAdsBtn = GameObject.Find("NoAdsBtn").guiTexture;
-        this.NAdsBtn.pixelInset = new Rect(0f, 0f, (float)Screen.width / 4.5f, (float)Screen.width / 3.2f);
+        this.NAdsBtn.pixelInset = new Rect(0f, 0f, Screen.width / 4.5f, Screen.width / 3.2f);
         this.NAdsBuyBtn = GameObject.Find("NoAdsBuyBtn").guiTexture;
-        this.NAdsBuyBtn.pixelInset = new Rect(0f, 0f, (float)(Screen.width / 6), (float)(Screen.width / 14));
+        this.NAdsBuyBtn.pixelInset = new Rect(0f, 0f, Screen.width / 6, Screen.width / 14);
         this.soundBtn = GameObject.Find("SoundBtn").guiTexture;
-        this.soundBtn.pixelInset = new Rect(0f, 0f, (float)(Screen.width / 10), (float)(Screen.width / 10));
+        this.soundBtn.pixelInset = new Rect(0f, 0f, Screen.width / 10, Screen.width / 10);
         this.boardBg = GameObject.Find("BoardBg").guiTexture;
-        this.boardBg.pixelInset = new Rect(0f, 0f, (float)(Screen.width / 2), (float)(Screen.width / 3));
+        this.boardBg.pixelInset = new Rect(0f, 0f, Screen.width / 2, Screen.width / 3);
         this.checkLocks();
         iTween.FadeTo(this.storeBg.gameObject, iTween.Hash(new object[]
         {

@@ -8,7 +8,7 @@ public class promoAllignment : MonoBehaviour
     private void Start()
     {
         this.promoAd = GameObject.Find("promo").guiTexture;
-        this.promoAd.pixelInset = new Rect(0f, 0f, (float)(Screen.width / 2), (float)(Screen.width / 4));
+        this.promoAd.pixelInset = new Rect(0f, 0f, Screen.width / 2, Screen.width / 4);
     }
     
     private void Update()
