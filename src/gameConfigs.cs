@@ -49,8 +49,8 @@ public class gameConfigs : MonoBehaviour
     
     private void Awake()
     {
-        Screen.sleepTimeout = -1;
-        DontDestroyOnLoad(base.gameObject);
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
+        DontDestroyOnLoad(gameObject);
         gameConfigs.mee = this;
     }
     

@@ -265,6 +265,11 @@ namespace UnityEngine
         public static int width = 1280, height = 720, sleepTimeout;
     }
 
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+    }
+
     public enum KeyCode { Escape }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
