@@ -9,8 +9,7 @@ internal class WebViewCallbackTest : Kogarasi.WebView.IWebViewCallback
 		// Only the text after the first '=' is used, and only when it is longer than 8 characters;
 		// that text becomes the store page id.
 		if (urlSplit.Length > 1 && urlSplit[1].Length > 8) {
-			string myLink="market://details?id="+urlSplit[1];
-			Application.OpenURL(myLink);
+			Application.OpenURL("market://details?id="+urlSplit[1]);
 		}
 		
 	}
