@@ -83,8 +83,14 @@ public class Host
 			Console.WriteLine("nothing to tap named " + name);
 			return;
 		}
+		Frame(new Touch[] { Finger(g, TouchPhase.Began) }, null, null);
+	}
+
+	// A finger on the middle of the object's screen rect, in the phase given.
+	public static Touch Finger(GameObject g, TouchPhase phase)
+	{
 		Rect r = g.guiTexture.GetScreenRect();
-		Frame(new Touch[] { new Touch { position = new Vector2(r.x + r.width / 2f, r.y + r.height / 2f), phase = TouchPhase.Began } }, null, null);
+		return new Touch { position = new Vector2(r.x + r.width / 2f, r.y + r.height / 2f), phase = phase };
 	}
 
 	// A touch in the left half moved by the drag over half a second.

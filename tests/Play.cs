@@ -45,11 +45,7 @@ public abstract class Play
 	// One frame with a finger on the middle of each named object, in the phase given with it.
 	protected void Fingers(params (string name, TouchPhase phase)[] fingers)
 	{
-		host.Frame(Array.ConvertAll(fingers, f =>
-		{
-			Rect r = GameObject.Find(f.name).guiTexture.GetScreenRect();
-			return new Touch { position = new Vector2(r.x + r.width / 2f, r.y + r.height / 2f), phase = f.phase };
-		}), null, null);
+		host.Frame(Array.ConvertAll(fingers, f => Host.Finger(GameObject.Find(f.name), f.phase)), null, null);
 	}
 
 	// A finger that comes down on the named object and stays there for the frames given.
